@@ -46,8 +46,8 @@ class Program {
 		Say ("fan torque {0}", Find ("fan").GetComponent<ConstantForce> ().torque);
 		Hit ("rock", "lava");
 		for (int i = 0; i < 2; i++) {
-			Play (45 + 10 * i);
-			Say ("rock {0}", There ("rock"));
+			Play (45 - 35 * i);
+			Say ("rock {0:F1} s after lava: {1}", (45 + 10 * i) * Time.deltaTime, There ("rock"));
 		}
 		var seat = Find ("catapult").rigidbody;
 		Say ("catapult at {0}, velocity {1}, kinematic {2}", seat.transform.position, seat.velocity, seat.isKinematic);

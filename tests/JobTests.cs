@@ -22,10 +22,11 @@ public class JobTests {
 	}
 
 	[Theory]
-	[InlineData ("Full", "Full", 3200, 6000)]
-	[InlineData ("15", "15", 1000, 2500)]
-	[InlineData ("x", "x", 1000, 2500)]
-	public void ThrowRagdoll (string up, string forward, float yForce, float xForce) {
+	[InlineData ("Full", "Full", 3200, 6000, 0)]
+	[InlineData ("15", "15", 1000, 2500, 4)]
+	[InlineData ("x", "x", 1000, 2500, 0)]
+	public void ThrowRagdoll (string up, string forward, float yForce, float xForce, int throws) {
+		if (throws > 0) PlayerPrefs.SetInt ("Throws", throws);
 		Load ("Throw");
 		var rig = Find ("metarig").transform;
 		rig.position = new Vector3 ();
@@ -44,7 +45,7 @@ public class JobTests {
 		foreach (var part in parts.Append ("metarig")) Assert.Equal (push, Find (part).rigidbody.velocity);
 		Assert.Equal (push * .5f, Find ("catapult").rigidbody.velocity);
 		Assert.Equal (2, Host.log.Count (l => l.StartsWith ("clip boop")));
-		Assert.Equal (1, PlayerPrefs.GetInt ("Throws"));
+		Assert.Equal (throws + 1, PlayerPrefs.GetInt ("Throws"));
 		Assert.Equal (1, PlayerPrefs.GetInt ("Plays"));
 		Host.touches = new[] { new Touch { phase = TouchPhase.Moved, deltaPosition = new Vector2 (3, 2) } };
 		Host.Frame ();
@@ -134,10 +135,14 @@ public class JobTests {
 	public void Airplane () {
 		Load ("Throw");
 		var plane = Find ("airplane").transform;
-		plane.position = new Vector3 (24, 40, 0);
-		Host.Frame ();
-		Assert.Equal (150 - 40 * Time.deltaTime, plane.position.x, 3);
-		Assert.InRange (plane.position.y, 25, 64);
+		var heights = new System.Collections.Generic.HashSet<float> ();
+		for (int i = 0; i < 50; i++) {
+			plane.position = new Vector3 (24, 0, 0);
+			Host.Frame ();
+			Assert.Equal (150 - 40 * Time.deltaTime, plane.position.x, 3);
+			heights.Add (plane.position.y);
+		}
+		Assert.True (heights.Min () >= 25 && heights.Max () <= 64 && heights.Count > 10);
 		Hit ("airplane", "Spine");
 		Assert.Equal (1, PlayerPrefs.GetInt ("hitPlane"));
 	}
