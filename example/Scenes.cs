@@ -4,7 +4,7 @@ using System.Linq;
 using UnityEngine;
 
 public static class Scenes {
-	public static readonly string[] levels = { "Goals", "Throw", "Runner" };
+	static readonly string[] levels = { "Goals", "Throw", "Runner" };
 
 	public static void Load (string level) {
 		int index;
