@@ -5,6 +5,7 @@ using UnityEngine;
 
 public static class Scenes {
 	static readonly string[] levels = { "Goals", "Throw", "Runner" };
+	public static readonly string[] parts = "arm1 arm2 arm3 arm4 leg1 leg2 leg3 leg4 Spine".Split (' ');
 
 	public static void Load (string level) {
 		int index;
@@ -24,7 +25,7 @@ public static class Scenes {
 	}
 
 	static void Throw () {
-		var parts = "arm1 arm2 arm3 arm4 leg1 leg2 leg3 leg4 Spine".Split (' ').Select (n => Body (n, 7, 2.3f, "Player")).ToArray ();
+		var limbs = parts.Select (n => Body (n, 7, 2.3f, "Player")).ToArray ();
 		var rig = Body ("metarig", 7, 2.3f, "Player");
 		var ragdoll = rig.AddComponent<throwRagdoll> ();
 		var sled = Body ("catapult", 7, 1);
@@ -34,7 +35,7 @@ public static class Scenes {
 		var cam = Obj ("Cam");
 		cam.transform.position.z = -10;
 		cam.AddComponent<followPlayer> ().Player = rig;
-		Wire (ragdoll, parts);
+		Wire (ragdoll, limbs);
 		Wire (ragdoll, Sprite ("vBar", "Full", 0), Sprite ("hBar", "Full", 0), Obj ("rope1"), Obj ("rope2"), seat, cam, Art<AudioClip> ("boop"), Art<Texture> ("restart"));
 		foreach (var bar in new[] { ragdoll.vBar, ragdoll.hBar }) bar.AddComponent<Animator> ();
 		foreach (var rope in new[] { ragdoll.rope1, ragdoll.rope2 }) rope.AddComponent<LineRenderer> ();
@@ -58,7 +59,7 @@ public static class Scenes {
 		devil.AddComponent<Animator> ();
 		Obj ("Magic", 120, 30).AddComponent<ParticleSystem> ().transform.parent = devil.transform;
 		var throwing = devil.AddComponent<devilThrow> ();
-		Wire (throwing, parts);
+		Wire (throwing, limbs);
 		Wire (throwing, Art<AudioClip> ("haha"), Art<AudioClip> ("boom"));
 		Wire (Obj ("ground", 100, 0).AddComponent<hitGround> (), Art<AudioClip> ("ground"));
 		Wire (Obj ("hellFan", 140, 5).AddComponent<hellFan> (), Art<AudioClip> ("hard"));

@@ -17,6 +17,7 @@ namespace UnityEngine {
 
 		public static void Load (string level) {
 			foreach (var g in scene.ToArray ()) Object.Destroy (g);
+			started.Clear ();
 			Application.loadedLevelName = level;
 			levelAsked = null;
 		}

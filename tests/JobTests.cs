@@ -6,8 +6,6 @@ using static Scenes;
 
 // One test a job of shared/JOBS.md and the branches it rests on, in the example's scenes.
 public class JobTests {
-	static readonly string[] parts = "arm1 arm2 arm3 arm4 leg1 leg2 leg3 leg4 Spine".Split (' ');
-
 	public JobTests () { PlayerPrefs.DeleteAll (); }
 
 	static void Load (string level) {
