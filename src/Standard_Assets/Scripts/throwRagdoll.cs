@@ -52,7 +52,7 @@ public class throwRagdoll : MonoBehaviour {
 		Blocker = GameObject.Find("Blocker");
 		gameBoost = GameObject.Find("ChartBoostManager");
 		Spine.rigidbody.isKinematic = true;
-		rigidbody.isKinematic =true;;
+		rigidbody.isKinematic =true;
 		startPos = new Vector3 (7, 2.3f, 0);
 		
 		startRot = transform.rotation;
@@ -278,7 +278,7 @@ public class throwRagdoll : MonoBehaviour {
 				}
 		if (fire && !shot) {
 			Spine.rigidbody.isKinematic = false;
-			rigidbody.isKinematic =false;;
+			rigidbody.isKinematic =false;
 						rigidbody.AddForce (new Vector3 (xForce, yForce, 0));
 						arm1 .rigidbody.AddForce (new Vector3 (xForce, yForce, 0));
 						arm2 .rigidbody.AddForce (new Vector3 (xForce, yForce, 0));
