@@ -10,8 +10,7 @@ public class seatControl : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		Vector3 pos = transform.position;
-		if (pos.x >25 &&  !goBack  ) {
+		if (transform.position.x >25 &&  !goBack  ) {
 			rigidbody.velocity = rigidbody.velocity * -1;
 			goBack = true;
 

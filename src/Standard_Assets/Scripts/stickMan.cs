@@ -69,17 +69,15 @@ public class stickMan : MonoBehaviour {
 		}
 		if (fall) {
 			rigidbody.AddForce(Vector3.up *-2000, ForceMode.Force);
-			Vector3 pos = transform.position;
-			if(pos.y <= startPos.y){
+			if(transform.position.y <= startPos.y){
 				fall = false;
 					}
 				}
 				
 		if (jump) {
 			rigidbody.AddForce(Vector3.up * 2000, ForceMode.Force);
-			Vector3 pos = transform.position;
 
-			if(pos.y >= h.transform.position.y){
+			if(transform.position.y >= h.transform.position.y){
 				jump = false;
 				fall = true;
 					}
