@@ -19,11 +19,11 @@ public class stickMan : MonoBehaviour {
 
 	Vector3 startPos;
 	bool jump;
-	GameObject h;
+	GameObject height;
 	bool fall;
 
 	void Start () {
-		h = GameObject.Find("Height");
+		height = GameObject.Find("Height");
 		startPos = transform.position;
 		anim = GetComponent <Animator>();
 		speed = 3;
@@ -77,7 +77,7 @@ public class stickMan : MonoBehaviour {
 		if (jump) {
 			rigidbody.AddForce(Vector3.up * 2000, ForceMode.Force);
 
-			if(transform.position.y >= h.transform.position.y){
+			if(transform.position.y >= height.transform.position.y){
 				jump = false;
 				fall = true;
 					}
